@@ -154,6 +154,6 @@ public static class Engine
     {
         var c = GUI.color;
         var tint = c.Equals(new Color(1, 1, 1, 1)) ? "" : FormattableString.Invariant($" rgba({c.r:0.##},{c.g:0.##},{c.b:0.##},{c.a:0.##})");
-        drawn.Add(FormattableString.Invariant($"{what} {r.x},{r.y},{r.width},{r.height}{tint}"));
+        drawn.Add(FormattableString.Invariant($"{what} {r.x:0.##},{r.y:0.##},{r.width:0.##},{r.height:0.##}{tint}"));
     }
 }
