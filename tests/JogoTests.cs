@@ -54,13 +54,16 @@ public class JogoTests
     }
 
     [Fact]
-    public void Tiro_Fire1PoeUmCloneEmPostiro_ORecarregarSeguraOSegundo()
+    public void Tiro_Fire1PoeUmCloneEmPostiro_ORecarregarEOClipSeguramOSeguinte_DepoisFicaParado()
     {
-        Ve("15 Fire1", "clip Tiro", "shots 1 ");
+        Ve("Fire1", "clip Tiro", "shots 1 ");
         var tiro = Cena.Tiros()[0];
         Assert.Equal(("Tiro(Clone)", "(0, 1, 1)"), (tiro.name, tiro.transform.position.ToString()));
-        Ve("5 Fire1", "shots 1 "); // the cooldown wrapped at frame 16, the clip holds off till 21
+        Ve("15 Fire1", "clip Parado", "shots 1 "); // the clip ends at frame 10, the cooldown wraps at 16
+        Ve("13");
         Ve("Fire1", "shots 2 ");
+        Ve("9 Fire1", "shots 2 "); // the cooldown wraps at frame 32, the clip holds off till 40
+        Ve("Fire1", "shots 3 ");
     }
 
     [Fact]
@@ -122,7 +125,7 @@ public class JogoTests
     [Fact]
     public void Camera_VaiParaCameraPosEOlhaOPlayer()
     {
-        Ve("", "camera (2.15, 4.39, -7.34)");
+        Ve("", "camera (2.4, 4.4, -7.2)");
         Ve("40", "camera (0, 2, -4)");
         Assert.Equal("(0, -0.45, 0.89)", Cena.camera.transform.forward.ToString());
     }

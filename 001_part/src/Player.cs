@@ -63,6 +63,9 @@ public class Player : MonoBehaviour {
             AutoFade.LoadLevel(map,3,1,Color.red);
         }
 
+        // Idle unless the input below picks a state, or the shot clip is still playing.
+        if (!anime.animation.IsPlaying("Tiro")) estadoAtual = playerStates.Parado;
+
         // flutuar ou volar
         if (Input.GetButton("Jump") || Input.GetKeyDown(KeyCode.Space) && isFalling)
         {

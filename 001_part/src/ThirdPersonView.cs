@@ -11,7 +11,7 @@ public class ThirdPersonView : MonoBehaviour {
 	
 	void Update () {
         // Each frame the camera covers 2*deltaTime of the remaining distance, about 3% at 60 fps.
-        transform.position = Vector3.Slerp(transform.position, cameraPos.position, velocidadePos* Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, cameraPos.position, velocidadePos* Time.deltaTime);
         transform.LookAt(cameraLookAt);
 	}
 }

@@ -122,19 +122,8 @@ public struct Vector3
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-    // Turns the direction along the great circle and changes the length linearly; t is clamped to 0..1.
-    public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-    {
-        t = Math.Clamp(t, 0, 1);
-        float la = a.magnitude, lb = b.magnitude;
-        var lerp = a + (b - a) * t;
-        if (la == 0 || lb == 0) return lerp;
-        double angle = Math.Acos(Math.Clamp((a.x * b.x + a.y * b.y + a.z * b.z) / (la * lb), -1, 1));
-        double sin = Math.Sin(angle);
-        if (sin < 1e-5) return lerp; // parallel or opposite: no single great circle
-        var direction = a * (float)(Math.Sin((1 - t) * angle) / sin / la) + b * (float)(Math.Sin(t * angle) / sin / lb);
-        return direction * (la + (lb - la) * t);
-    }
+    // Along the straight line; t is clamped to 0..1.
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
     public override string ToString() => FormattableString.Invariant($"({Round(x)}, {Round(y)}, {Round(z)})");
 
