@@ -108,7 +108,7 @@ public class Player : MonoBehaviour {
         {
             podeDarTiro = false;
             estadoAtual = playerStates.Tiro;
-            Rigidbody prefabTiro = Instantiate(Tiro, Postiro.transform.position    , Postiro.transform.rotation) as Rigidbody;
+            Instantiate(Tiro, Postiro.transform.position, Postiro.transform.rotation);
         }
         // The timer wraps every 1/0.7 ≈ 1.43 s and re-enables shooting then, whenever the last
         // shot was fired.
