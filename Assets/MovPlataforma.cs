@@ -13,9 +13,9 @@ public class MovPlataforma : MonoBehaviour
 	public float limProf;
 	
 	public Vector3 posInit;
-	public object chegouX;
-	public object chegouY;
-	public object chegouZ;
+	public bool chegouX;
+	public bool chegouY;
+	public bool chegouZ;
 	
 	public void Start ()
 	{	
@@ -41,7 +41,7 @@ public class MovPlataforma : MonoBehaviour
 			// With limHori 5 from x 0, forward steps run while x is below 4 and reverse once x
 			// lands between 4 and 5; a step of movHori over one can jump the band and leave the
 			// flag unchanged.
-			if ((transform.position.x < posInit.x + limHori  - 1) && (Convert.ToBoolean(chegouX) == true))
+			if ((transform.position.x < posInit.x + limHori  - 1) && chegouX)
 			{
 				float novoX = transform.localPosition.x + movHori;
 				Vector3 posicao = transform.localPosition;
@@ -51,7 +51,7 @@ public class MovPlataforma : MonoBehaviour
 					chegouX = false;
 			
 			}
-			else if ((transform.position.x > posInit.x - limHori  - 1) && (Convert.ToBoolean(chegouX) == false))
+			else if ((transform.position.x > posInit.x - limHori  - 1) && !chegouX)
 			{
 				float novoX = transform.localPosition.x - movHori;
 				Vector3 posicao = transform.localPosition;
@@ -63,7 +63,7 @@ public class MovPlataforma : MonoBehaviour
 				}
 			}
 			// The Y and Z blocks repeat the X logic with their own step, limit and flag.
-			if ((transform.position.y < posInit.y + limVert  - 1) && (Convert.ToBoolean(chegouY) == true))
+			if ((transform.position.y < posInit.y + limVert  - 1) && chegouY)
 			{
 				float novoY = transform.localPosition.y + movVert;
 				Vector3 posicao = transform.localPosition;
@@ -74,7 +74,7 @@ public class MovPlataforma : MonoBehaviour
 					chegouY = false;
 				}
 			}
-			else if ((transform.position.y > posInit.y - limVert  - 1) && (Convert.ToBoolean(chegouY) == false))
+			else if ((transform.position.y > posInit.y - limVert  - 1) && !chegouY)
 			{
 				float novoY = transform.localPosition.y - movVert;
 				Vector3 posicao = transform.localPosition;
@@ -86,7 +86,7 @@ public class MovPlataforma : MonoBehaviour
 				}
 			}
 			
-			if ((transform.position.z < posInit.z + limProf  - 1) && (Convert.ToBoolean(chegouZ) == true))
+			if ((transform.position.z < posInit.z + limProf  - 1) && chegouZ)
 			{
 				float novoZ = transform.localPosition.z + movProf;
 				Vector3 posicao = transform.localPosition;
@@ -96,7 +96,7 @@ public class MovPlataforma : MonoBehaviour
 					chegouZ = false;
 			
 			}
-			else if ((transform.position.z > posInit.z - limProf  - 1) && (Convert.ToBoolean(chegouZ) == false))
+			else if ((transform.position.z > posInit.z - limProf  - 1) && !chegouZ)
 			{
 				float novoZ = transform.localPosition.z - movProf;
 				Vector3 posicao = transform.localPosition;
