@@ -43,9 +43,8 @@ public class MovPlataforma : MonoBehaviour
 			// flag unchanged.
 			if ((transform.position.x < posInit.x + limHori  - 1) && chegouX)
 			{
-				float novoX = transform.localPosition.x + movHori;
 				Vector3 posicao = transform.localPosition;
-				posicao.x = novoX;
+				posicao.x += movHori;
 				transform.localPosition = posicao;
 				if ((transform.position.x > posInit.x + limHori  - 1) && (transform.position.x < posInit.x + limHori))
 					chegouX = false;
@@ -53,9 +52,8 @@ public class MovPlataforma : MonoBehaviour
 			}
 			else if ((transform.position.x > posInit.x - limHori  - 1) && !chegouX)
 			{
-				float novoX = transform.localPosition.x - movHori;
 				Vector3 posicao = transform.localPosition;
-				posicao.x = novoX;
+				posicao.x -= movHori;
 				transform.localPosition = posicao;
 				if ((transform.position.x > posInit.x - limHori - 1) && (transform.position.x < posInit.x - limHori))
 				{
@@ -65,9 +63,8 @@ public class MovPlataforma : MonoBehaviour
 			// The Y and Z blocks repeat the X logic with their own step, limit and flag.
 			if ((transform.position.y < posInit.y + limVert  - 1) && chegouY)
 			{
-				float novoY = transform.localPosition.y + movVert;
 				Vector3 posicao = transform.localPosition;
-				posicao.y = novoY;
+				posicao.y += movVert;
 				transform.localPosition = posicao;
 				if ((transform.position.y > posInit.y + limVert  - 1) && (transform.position.y < posInit.y + limVert))
 				{
@@ -76,9 +73,8 @@ public class MovPlataforma : MonoBehaviour
 			}
 			else if ((transform.position.y > posInit.y - limVert  - 1) && !chegouY)
 			{
-				float novoY = transform.localPosition.y - movVert;
 				Vector3 posicao = transform.localPosition;
-				posicao.y = novoY;
+				posicao.y -= movVert;
 				transform.localPosition = posicao;
 				if ((transform.position.y > posInit.y - limVert - 1) && (transform.position.y < posInit.y - limVert))
 				{
@@ -88,9 +84,8 @@ public class MovPlataforma : MonoBehaviour
 			
 			if ((transform.position.z < posInit.z + limProf  - 1) && chegouZ)
 			{
-				float novoZ = transform.localPosition.z + movProf;
 				Vector3 posicao = transform.localPosition;
-				posicao.z = novoZ;
+				posicao.z += movProf;
 				transform.localPosition = posicao;
 				if ((transform.position.z > posInit.z + limProf  - 1) && (transform.position.z < posInit.z + limProf))
 					chegouZ = false;
@@ -98,9 +93,8 @@ public class MovPlataforma : MonoBehaviour
 			}
 			else if ((transform.position.z > posInit.z - limProf  - 1) && !chegouZ)
 			{
-				float novoZ = transform.localPosition.z - movProf;
 				Vector3 posicao = transform.localPosition;
-				posicao.z = novoZ;
+				posicao.z -= movProf;
 				transform.localPosition = posicao;
 				if ((transform.position.z > posInit.z - limProf - 1) && (transform.position.z < posInit.z - limProf))
 				{
