@@ -1,5 +1,5 @@
-// A test a job of shared/JOBS.md, through the start's scene, lines as typed and the state it prints. One class: the
-// tests run one at a time, as the stand-in's scene is static.
+// One test for each thing the game does, through the start's scene, lines as typed and the state it prints. One
+// class: the tests run one at a time, as the stand-in's scene is static.
 using System;
 using UnityEngine;
 using Xunit;
